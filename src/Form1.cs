@@ -105,7 +105,6 @@ namespace WDMSample
                 for (Int32 j = 0; j < 4; j++)
                     CardData[i].LastCOSData[j] = new TCOSData(0);
             }
-            myWDGTimer.Tick += new EventHandler(WDGTimerEventProcessor);
         }
 
         private void Form1_Load(object sender, EventArgs e)
@@ -194,7 +193,6 @@ namespace WDMSample
                             cardName = String.Format("PCIe-DIO-24S-CTR12 Parallel Digital I/O Card");
 
                             comboBoxCard.Items.Add(cardName);
-                            comboBoxCard.SelectedIndex = 0;
                             CardData[CardNum].PPIs = 1;
                             CardData[CardNum].Base = Address;
                             CardData[CardNum].IsValid = true;
@@ -260,8 +258,7 @@ namespace WDMSample
                             break;
                         case 0xF02:
                             cardName = String.Format("PCIe-IIRO-8 Digital I/O Card");
-                            comboBoxCard.Items.Add(cardName); // for whatever reason, the name didn't stick in the combo boxs
-                            comboBoxCard.SelectedIndex = 0;
+                            comboBoxCard.Items.Add(cardName);
                             // This card sets neither PPIs nor IsWDG, so it gets the generic-only
                             // text and both special groups stay disabled.
                             CardData[CardNum].Base = Address;
@@ -335,8 +332,8 @@ namespace WDMSample
                 // Setting index 0 raises SelectedIndexChanged when the index actually changes,
                 // which loads card 0's labels and enables its group boxes.
                 comboBoxCard.SelectedIndex = 0;
+                textBoxMessage.Text = CardData[CardNum].Log;
             }
-            textBoxMessage.Text = CardData[CardNum].Log;
         }
 
         private void comboBoxAddress_SelectedIndexChanged(object sender, EventArgs e)
@@ -591,7 +588,7 @@ namespace WDMSample
         private void btnAbort_Click(object sender, EventArgs e)
         {
             UInt32 error = 0;
-            error = AIOWDM.AbortRequest(0);
+            error = AIOWDM.AbortRequest(CardNum);
             if (error != 0)
                 textBoxMessage.Text = "Aborting IRQ detection...\r\n";
             else
@@ -701,10 +698,11 @@ namespace WDMSample
             textBoxMessage.ScrollToCaret();
 
             CardData[CardNum].WDGPets = 0;
-            // Removing a handler that is not attached has no effect. This drops the wait-phase
-            // handler a previous run may have left on the timer before the pet-phase handler goes
-            // back on.
+            // Removing a handler that is not attached has no effect. This drops the handler a
+            // previous run may have left on the timer (the wait-phase one, or the pet-phase one
+            // after a cancel) before the pet-phase handler goes back on.
             myWDGTimer.Tick -= new EventHandler(WDGTimerWaitProcessor);
+            myWDGTimer.Tick -= new EventHandler(WDGTimerEventProcessor);
             myWDGTimer.Tick += new EventHandler(WDGTimerEventProcessor);
             // The pet phase ticks once a second. The wait phase later shortens this to 100 ms.
             myWDGTimer.Interval = 1000;

@@ -17,5 +17,50 @@ namespace WDMSample.Tests
             Assert.True(Find<GroupBox>("groupBoxCOS").Enabled);
             Assert.False(Find<GroupBox>("groupBoxWDG").Enabled);
         }
+
+        [Fact]
+        public void SingleCardThatSelectsInItsCaseIsLoadedWhole()
+        {
+            Show("2EE0 D000 0 0 DIO card");
+
+            Assert.True(Find<GroupBox>("groupBoxCOS").Enabled);
+            Assert.Equal("00 00 00 ", TextOf("labelCOS"));
+        }
+
+        [Fact]
+        public void RelayCardAfterACosCardIsListedOnceWithNoSpecialGroup()
+        {
+            Show(CosCard, "F02 D800 0 0 Relay card");
+            ComboBox cards = Find<ComboBox>("comboBoxCard");
+            Assert.Equal(new Object[] { "PCI-DIO-48S Parallel Digital I/O Card", "PCIe-IIRO-8 Digital I/O Card" }, cards.Items.Cast<Object>());
+            Assert.True(Find<GroupBox>("groupBoxCOS").Enabled);
+
+            cards.SelectedIndex = 1;
+
+            Assert.StartsWith("AIOWDM provides generic IRQ-handling functions for all cards. ", TextOf("textBoxMessage"));
+            Assert.False(Find<GroupBox>("groupBoxCOS").Enabled);
+            Assert.False(Find<GroupBox>("groupBoxWDG").Enabled);
+        }
+
+        [Fact]
+        public void NoCardsFileWarnsAndFindsNoCard()
+        {
+            var captions = Answer("OK");
+            Show();
+
+            Assert.Equal(new[] { "Warning" }, captions);
+            Assert.Equal(new Object[] { "No Card Found" }, Find<ComboBox>("comboBoxCard").Items.Cast<Object>());
+            Assert.False(Find<ComboBox>("comboBoxCard").Enabled);
+            Assert.StartsWith("No cards were found!", TextOf("textBoxMessage"));
+        }
+
+        [Fact]
+        public void OnlyUnknownCardsFindNoValidCard()
+        {
+            Show("1234 D000 0 0 Other card");
+
+            Assert.Equal(new Object[] { "No Valid Card Found" }, Find<ComboBox>("comboBoxCard").Items.Cast<Object>());
+            Assert.StartsWith("No valid card was found!", TextOf("textBoxMessage"));
+        }
     }
 }
