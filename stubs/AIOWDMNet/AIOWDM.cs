@@ -55,7 +55,11 @@ namespace AIOWDMNet
         {
             if (!File.Exists(path))
                 return new List<String[]>();
-            return File.ReadAllLines(path).Select(l => l.Split('#')[0].Trim()).Where(l => l.Length > 0)
+            // Others may append to the file while it is read.
+            String text;
+            using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                text = reader.ReadToEnd();
+            return text.Split('\n').Select(l => l.Split('#')[0].Trim()).Where(l => l.Length > 0)
                 .Select(l => l.Split(new[] { ' ', '\t' }, fields > 0 ? fields : Int32.MaxValue, StringSplitOptions.RemoveEmptyEntries))
                 .ToList();
         }
