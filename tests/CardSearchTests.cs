@@ -19,6 +19,29 @@ namespace WDMSample.Tests
         }
 
         [Fact]
+        public void SelectingACardShowsItsOwnTextCountAndGroups()
+        {
+            Show(CosCard, WatchdogCard);
+            Click("btnDetectGeneric");
+            Irq("0");
+            Assert.True(Until(() => TextOf("labelGeneric") == "  1"));
+            ComboBox cards = Find<ComboBox>("comboBoxCard");
+
+            cards.SelectedIndex = 1;
+            Assert.StartsWith("AIOWDM provides generic IRQ-handling functions for all cards and special functions for watchdog cards", TextOf("textBoxMessage"));
+            Assert.Equal("", TextOf("labelGeneric"));
+            Assert.Equal("", TextOf("labelCOS"));
+            Assert.False(Find<GroupBox>("groupBoxCOS").Enabled);
+            Assert.True(Find<GroupBox>("groupBoxWDG").Enabled);
+
+            cards.SelectedIndex = 0;
+            Assert.StartsWith(CosText, TextOf("textBoxMessage"));
+            Assert.Equal("  1", TextOf("labelGeneric"));
+            Assert.Equal("00 00 00 00 00 00 ", TextOf("labelCOS"));
+            Assert.True(Find<GroupBox>("groupBoxCOS").Enabled);
+        }
+
+        [Fact]
         public void SingleCardThatSelectsInItsCaseIsLoadedWhole()
         {
             Show("2EE0 D000 0 0 DIO card");

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -59,6 +60,12 @@ namespace WDMSample.Tests
             Application.DoEvents();
         }
 
+        /// <summary>The form's last worker thread, which waits for IRQs.</summary>
+        protected Thread Worker
+        {
+            get { return (Thread)typeof(Form1).GetField("myThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form); }
+        }
+
         protected void Irq(String line)
         {
             File.AppendAllText(IrqsFile, line + "\n");
@@ -96,10 +103,12 @@ namespace WDMSample.Tests
 
         public void Dispose()
         {
-            // Closing the form aborts any wait still pending.
+            // Closing the form aborts any wait still pending; the next test starts once it has ended.
             if (Form != null && !Form.IsDisposed)
                 Form.Close();
             Application.DoEvents();
+            if (Form != null && Worker != null)
+                Worker.Join(2000);
             Directory.Delete(dir, true);
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -6,6 +7,30 @@ namespace WDMSample.Tests
 {
     public class IrqTests : FormTest
     {
+        [Fact]
+        public void GenericDetectCountsEachIrqOfTheCard()
+        {
+            Show(CosCard, WatchdogCard);
+            Click("btnDetectGeneric");
+
+            Irq("1");
+            Irq("0");
+            Irq("0");
+
+            Assert.True(Until(() => TextOf("labelGeneric") == "  2"), TextOf("labelGeneric"));
+        }
+
+        [Fact]
+        public void CosDetectShowsTheFirstSixBytesOfATwoPpiCard()
+        {
+            Show(CosCard, WatchdogCard);
+            Click("btnDetectCOS");
+
+            Irq("0 11 22 33 44 55 66 77 88 99 AA BB CC");
+
+            Assert.True(Until(() => TextOf("labelCOS") == "11 22 33 44 55 66 "), TextOf("labelCOS"));
+        }
+
         [Fact]
         public void AbortEndsTheSelectedCardsWait()
         {
@@ -17,6 +42,39 @@ namespace WDMSample.Tests
             Click("btnAbort");
 
             Assert.True(Until(() => TextOf("textBoxMessage") == "IRQ request aborted.\r\n"), TextOf("textBoxMessage"));
+        }
+
+        [Fact]
+        public void AbortAndDetectReportTheDriversErrors()
+        {
+            Show(CosCard, WatchdogCard);
+            Click("btnAbort");
+            Assert.Equal("No IRQ request to abort.\r\n", TextOf("textBoxMessage"));
+
+            Click("btnDetectGeneric");
+            Until(() => false, 300);
+            Click("btnDetectGeneric");
+            Assert.True(Until(() => TextOf("textBoxMessage").StartsWith("Error: this card already has a pending IRQ request.")), TextOf("textBoxMessage"));
+            Click("btnAbort");
+            Assert.True(Until(() => TextOf("textBoxMessage") == "IRQ request aborted.\r\n"), TextOf("textBoxMessage"));
+
+            Find<ComboBox>("comboBoxCard").SelectedIndex = 1;
+            System.IO.File.WriteAllLines(CardsFile, new[] { CosCard });
+            Click("btnDetectGeneric");
+            Assert.True(Until(() => TextOf("textBoxMessage").StartsWith("Some error occurred in the driver.")), TextOf("textBoxMessage"));
+        }
+
+        [Fact]
+        public void ExitClosesTheFormAndEndsThePendingWait()
+        {
+            Show(CosCard, WatchdogCard);
+            Click("btnDetectGeneric");
+            Thread worker = Worker;
+
+            Click("btnExit");
+
+            Assert.True(Form.IsDisposed);
+            Assert.True(worker.Join(2000));
         }
     }
 }
