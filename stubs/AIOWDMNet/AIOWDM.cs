@@ -170,13 +170,14 @@ namespace AIOWDMNet
             {
                 while (true)
                 {
+                    List<String[]> irqs = Lines(IrqsPath, 0);
                     lock (sync)
                     {
                         if (aborted.Contains(CardNum))
                             return Fail(ERROR_OPERATION_ABORTED);
                         Int32 taken;
                         irqsTaken.TryGetValue(CardNum, out taken);
-                        String[] irq = Lines(IrqsPath, 0).Where(l => Int32.Parse(l[0]) == CardNum).Skip(taken).FirstOrDefault();
+                        String[] irq = irqs.Where(l => Int32.Parse(l[0]) == CardNum).Skip(taken).FirstOrDefault();
                         if (irq != null)
                         {
                             irqsTaken[CardNum] = taken + 1;
