@@ -83,6 +83,12 @@ namespace WDMSample.Tests
             return condition();
         }
 
+        /// <summary>Pumps the form's messages for this long.</summary>
+        protected void Pump(Int32 milliseconds)
+        {
+            Until(() => false, milliseconds);
+        }
+
         /// <summary>Answers the next message box with the button of this text; the list gets its caption.</summary>
         protected List<String> Answer(String button)
         {

@@ -37,7 +37,7 @@ namespace WDMSample.Tests
             Show(CosCard, WatchdogCard);
             Find<ComboBox>("comboBoxCard").SelectedIndex = 1;
             Click("btnDetectGeneric");
-            Until(() => false, 300);
+            Pump(300);
 
             Click("btnAbort");
 
@@ -52,7 +52,7 @@ namespace WDMSample.Tests
             Assert.Equal("No IRQ request to abort.\r\n", TextOf("textBoxMessage"));
 
             Click("btnDetectGeneric");
-            Until(() => false, 300);
+            Pump(300);
             Click("btnDetectGeneric");
             Assert.True(Until(() => TextOf("textBoxMessage").StartsWith("Error: this card already has a pending IRQ request.")), TextOf("textBoxMessage"));
             Click("btnAbort");

@@ -78,13 +78,13 @@ namespace WDMSample.Tests
             Click("btnTestWDGTiming");
             Assert.True(Until(() => Count("Petting watchdog") > 0));
             Click("btnCancelWDGTiming");
-            Until(() => false, 1500);
+            Pump(1500);
             Assert.EndsWith("Petting watchdog, pet 1 of 3..." + Pet + "Watchdog timing cancelled.\r\n", TextOf("textBoxMessage"));
 
             Find<TextBox>("textBoxMessage").Text = "";
             Click("btnTestWDGTiming");
             Assert.True(Until(() => Count("Watchdog timed out.") > 0, 8000), TextOf("textBoxMessage"));
-            Until(() => false, 500);
+            Pump(500);
             Assert.Equal("Watchdog timing started...\r\n" +
                 "Petting watchdog, pet 1 of 3..." + Pet + "Petting watchdog, pet 2 of 3..." + Pet + "Petting watchdog, pet 3 of 3..." + Pet +
                 "Waiting for timeout...\r\nWatchdog timed out.\r\n", TextOf("textBoxMessage"));
