@@ -602,7 +602,10 @@ namespace WDMSample
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            mut.WaitOne();
+            // A report holding the mutex waits in Invoke for this thread, so messages are served
+            // while waiting for it.
+            while (!mut.WaitOne(10))
+                Application.DoEvents();
 
             //Set flags
             bAbort = true;

@@ -76,5 +76,25 @@ namespace WDMSample.Tests
             Assert.True(Form.IsDisposed);
             Assert.True(worker.Join(2000));
         }
+
+        [Fact]
+        public void ExitWhileAnIrqIsReportedClosesTheForm()
+        {
+            Show(CosCard, WatchdogCard);
+            Click("btnDetectGeneric");
+            Thread worker = Worker;
+            Irq("0");
+            // Without pumping, the worker takes the IRQ and waits in its report for this thread.
+            Thread.Sleep(500);
+            // Should the exit wait for the worker while the worker waits for it, this ends the deadlock.
+            Boolean deadlocked = false;
+            new Thread(() => { if (!worker.Join(5000)) { deadlocked = true; worker.Abort(); } }).Start();
+
+            Click("btnExit");
+
+            Assert.False(deadlocked);
+            Assert.True(Form.IsDisposed);
+            Assert.True(worker.Join(2000));
+        }
     }
 }
