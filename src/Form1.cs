@@ -407,12 +407,13 @@ namespace WDMSample
             Int32 i, j;
             while (true)
             {
+                // CardNum is read fresh on every pass, so each wait targets whichever card is
+                // selected at that moment; the pass stores and reports its IRQ for that card.
+                Int32 Card = CardNum;
                 if (!GnericOnlyFlag)
                 {
-                    // CardNum is read fresh on every pass, so each wait targets whichever card is
-                    // selected at that moment, and GnericOnlyFlag picks the driver call per pass
-                    // as well.
-                    Status = AIOWDM.COSWaitForIRQ((Int32)CardNum, CardData[CardNum].PPIs, data);
+                    // GnericOnlyFlag picks the driver call per pass as well.
+                    Status = AIOWDM.COSWaitForIRQ((Int32)Card, CardData[Card].PPIs, data);
                     // Update and internal data structure
                     // each port has 6 bits of data read as Byte array of 12 entries 
                     // skip the 2 pad bits
@@ -422,22 +423,22 @@ namespace WDMSample
                     for (j = 0; j < 4; j++)
                     {
                         i = j * 3;
-                        CardData[CardNum].LastCOSData[j].A = data[i];
-                        CardData[CardNum].LastCOSData[j].B = data[i + 1];
-                        CardData[CardNum].LastCOSData[j].C = data[i + 2];
+                        CardData[Card].LastCOSData[j].A = data[i];
+                        CardData[Card].LastCOSData[j].B = data[i + 1];
+                        CardData[Card].LastCOSData[j].C = data[i + 2];
                         if (data[i] == 0 || data[i + 1] == 0 || data[i + 2] == 0) // check for any zero byte
                             MessageBox.Show("Data Zero Error Trap", "Error Thread Break");
                     }
                 }
                 else // Generic IRQ
-                    Status = AIOWDM.WaitForIRQ((Int32)CardNum);
+                    Status = AIOWDM.WaitForIRQ((Int32)Card);
                 // success
                 if (Status != 0)
                 {
                     // A nonzero status means an IRQ arrived. bAbort, set while the form closes,
                     // keeps a late report from reaching the form.
                     if (bAbort == false)
-                        ReportIRQ(); // no thread break or error here since we may just be aborting the IRQ
+                        ReportIRQ(Card); // no thread break or error here since we may just be aborting the IRQ
                 }
                 else
                 {
@@ -491,7 +492,7 @@ namespace WDMSample
 
         }
 
-        private void ReportIRQ()
+        private void ReportIRQ(Int32 CardNum)
         {
             // This serialises IRQ reports with error reports and with FormClosing, which takes the
             // same mutex while it sets bAbort and aborts requests.

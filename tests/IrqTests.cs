@@ -21,6 +21,22 @@ namespace WDMSample.Tests
         }
 
         [Fact]
+        public void IrqOfTheWaitedCardIsCountedForItAfterTheSelectionMoves()
+        {
+            Show(CosCard, WatchdogCard);
+            Click("btnDetectGeneric");
+            Pump(300);
+            ComboBox cards = Find<ComboBox>("comboBoxCard");
+            cards.SelectedIndex = 1;
+
+            Irq("0");
+            Assert.True(Until(() => TextOf("labelGeneric") == "  1"), TextOf("labelGeneric"));
+
+            cards.SelectedIndex = 0;
+            Assert.Equal("  1", TextOf("labelGeneric"));
+        }
+
+        [Fact]
         public void CosDetectShowsTheFirstSixBytesOfATwoPpiCard()
         {
             Show(CosCard, WatchdogCard);
