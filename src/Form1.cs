@@ -426,7 +426,7 @@ namespace WDMSample
                         CardData[Card].LastCOSData[j].A = data[i];
                         CardData[Card].LastCOSData[j].B = data[i + 1];
                         CardData[Card].LastCOSData[j].C = data[i + 2];
-                        if (data[i] == 0 || data[i + 1] == 0 || data[i + 2] == 0) // check for any zero byte
+                        if (Status != 0 && j < CardData[Card].PPIs && (data[i] == 0 || data[i + 1] == 0 || data[i + 2] == 0)) // check the card's groups of an IRQ for any zero byte
                             MessageBox.Show("Data Zero Error Trap", "Error Thread Break");
                     }
                 }

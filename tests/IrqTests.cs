@@ -42,8 +42,11 @@ namespace WDMSample.Tests
             Show(CosCard, WatchdogCard);
             Click("btnDetectCOS");
 
-            Irq("0 11 22 33 44 55 66 77 88 99 AA BB CC");
+            // The card's two groups alone, as a two-PPI card sends them.
+            Irq("0 01 02 03 04 05 06");
+            Assert.True(Until(() => TextOf("labelCOS") == "01 02 03 04 05 06 "), TextOf("labelCOS"));
 
+            Irq("0 11 22 33 44 55 66 77 88 99 AA BB CC");
             Assert.True(Until(() => TextOf("labelCOS") == "11 22 33 44 55 66 "), TextOf("labelCOS"));
         }
 
@@ -80,12 +83,15 @@ namespace WDMSample.Tests
             Assert.True(Until(() => TextOf("textBoxMessage").StartsWith("Some error occurred in the driver.")), TextOf("textBoxMessage"));
         }
 
-        [Fact]
-        public void ExitClosesTheFormAndEndsThePendingWait()
+        [Theory]
+        [InlineData("btnDetectGeneric")]
+        [InlineData("btnDetectCOS")]
+        public void ExitClosesTheFormAndEndsThePendingWait(String detect)
         {
             Show(CosCard, WatchdogCard);
-            Click("btnDetectGeneric");
+            Click(detect);
             Thread worker = Worker;
+            Pump(300);
 
             Click("btnExit");
 
