@@ -91,6 +91,8 @@ namespace WDMSample
 
         // Card Array
         public TCardData[] CardData = new TCardData[MAX_CARDS];
+        // Card number of each list entry; the list holds recognised cards only
+        private Int32[] ListCardNum = new Int32[MAX_CARDS];
 
         public Form1()
         {
@@ -272,6 +274,8 @@ namespace WDMSample
                         default: /* could not identify */
                             break;
                     }
+                    if (CardData[CardNum].IsValid)
+                        ListCardNum[comboBoxCard.Items.Count - 1] = CardNum;
 
                     // Update text blocks with info from card database
                     if (CardData[CardNum].PPIs != 0)
@@ -326,8 +330,8 @@ namespace WDMSample
             // Scroll text block
             if (RunFlag == true)
             {
-                // The detection loop left CardNum at NumCards; 0 matches the first list entry.
-                CardNum = 0;
+                // The detection loop left CardNum at NumCards; this is the first list entry's card.
+                CardNum = ListCardNum[0];
                 Offset = 0;
                 // Setting index 0 raises SelectedIndexChanged when the index actually changes,
                 // which loads card 0's labels and enables its group boxes.
@@ -339,10 +343,9 @@ namespace WDMSample
         private void comboBoxAddress_SelectedIndexChanged(object sender, EventArgs e)
         {
             Int32 i;
-            // Items are added only for recognised IDs, and the selection index is used as the card
-            // number. List position and card number agree only while every earlier card was
-            // recognised.
-            CardNum = comboBoxCard.SelectedIndex;
+            // Items are added only for recognised IDs, so the selection index is mapped to the card
+            // number.
+            CardNum = ListCardNum[comboBoxCard.SelectedIndex];
             Offset = 0;
 
             // Update log

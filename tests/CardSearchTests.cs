@@ -66,6 +66,16 @@ namespace WDMSample.Tests
         }
 
         [Fact]
+        public void UnknownCardBeforeACosCardLeavesTheListOnTheCosCard()
+        {
+            Show("1234 D000 0 0 Other card", CosCard);
+
+            Assert.Equal(new Object[] { "PCI-DIO-48S Parallel Digital I/O Card" }, Find<ComboBox>("comboBoxCard").Items.Cast<Object>());
+            Assert.StartsWith(CosText, TextOf("textBoxMessage"));
+            Assert.True(Find<GroupBox>("groupBoxCOS").Enabled);
+        }
+
+        [Fact]
         public void NoCardsFileWarnsAndFindsNoCard()
         {
             var captions = Answer("OK");
