@@ -471,18 +471,13 @@ namespace WDMSample
 
             // Check the error code
             LastError = Marshal.GetLastWin32Error();
-            Int32 ERROR_SUCCESS = 0;
-            Int32 ERROR_INVALID_FUNCTION = 1; // Two threads try and wait for one IRQ
-            Int32 ERROR_FUNCTION_FAILED = 2;
-            Int32 ERROR_NO_MORE_FILES = 18;
-            Int32 ERROR_OPERATION_ABORTED = 995;
 
 
             // Default behavior report failures even on Abort so test IRQ failures
             String error;
-            if (LastError == ERROR_OPERATION_ABORTED)
+            if (LastError == Constants.ERROR_OPERATION_ABORTED)
                 error = "IRQ request aborted.\r\n";
-            else if (LastError == ERROR_INVALID_FUNCTION)
+            else if (LastError == Constants.ERROR_INVALID_FUNCTION) // Two threads try and wait for one IRQ
                 error = "Error: this card already has a pending IRQ request. IRQ request aborted.\r\n";
             else
                 error = "Some error occurred in the driver. IRQ request aborted.\r\n";
