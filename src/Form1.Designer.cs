@@ -68,7 +68,7 @@ namespace WDMSample
             this.comboBoxCard.Name = "comboBoxCard";
             this.comboBoxCard.Size = new System.Drawing.Size(525, 21);
             this.comboBoxCard.TabIndex = 0;
-            this.comboBoxCard.SelectedIndexChanged += new System.EventHandler(this.comboBoxAddress_SelectedIndexChanged);
+            this.comboBoxCard.SelectedIndexChanged += new System.EventHandler(this.comboBoxCard_SelectedIndexChanged);
             // 
             // textBoxMessage
             // 

@@ -340,7 +340,7 @@ namespace WDMSample
             }
         }
 
-        private void comboBoxAddress_SelectedIndexChanged(object sender, EventArgs e)
+        private void comboBoxCard_SelectedIndexChanged(object sender, EventArgs e)
         {
             Int32 i;
             // Items are added only for recognised IDs, so the selection index is mapped to the card
