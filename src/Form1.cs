@@ -27,7 +27,7 @@ namespace WDMSample
         /// <summary>
         /// Chooses which wait the worker thread calls; it is read on every loop pass.
         /// </summary>
-        public Boolean GnericOnlyFlag = false;
+        public Boolean GenericOnlyFlag = false;
         /// <summary>
         /// Being a Windows Forms timer, its Tick runs on the UI thread. It is static, so every
         /// instance of the form shares it.
@@ -413,9 +413,9 @@ namespace WDMSample
                 // CardNum is read fresh on every pass, so each wait targets whichever card is
                 // selected at that moment; the pass stores and reports its IRQ for that card.
                 Int32 Card = CardNum;
-                if (!GnericOnlyFlag)
+                if (!GenericOnlyFlag)
                 {
-                    // GnericOnlyFlag picks the driver call per pass as well.
+                    // GenericOnlyFlag picks the driver call per pass as well.
                     Status = AIOWDM.COSWaitForIRQ((Int32)Card, CardData[Card].PPIs, data);
                     // Update and internal data structure
                     // each port has 6 bits of data read as Byte array of 12 entries 
@@ -495,7 +495,7 @@ namespace WDMSample
             // This serialises IRQ reports with error reports and with FormClosing, which takes the
             // same mutex while it sets bAbort and aborts requests.
             mut.WaitOne();
-            if (GnericOnlyFlag)
+            if (GenericOnlyFlag)
                 ReceiveGenIRQ(CardNum);
             else
                 ReceiveCOSData(CardNum);
@@ -552,7 +552,7 @@ namespace WDMSample
             // read/write of port C is performed
             AIOWDM.RelOutPortB((Int32)CardNum, Offset + 11, 0);
             // This must be set before the thread starts, because the first loop pass reads it.
-            GnericOnlyFlag = true;
+            GenericOnlyFlag = true;
             // start abort flag
             bAbort = false;
 
@@ -571,7 +571,7 @@ namespace WDMSample
             // read/write of port C is performed
             AIOWDM.RelOutPortB((Int32)CardNum, Offset + 11, 0);
             // This must be set before the thread starts, because the first loop pass reads it.
-            GnericOnlyFlag = false;
+            GenericOnlyFlag = false;
 
             // start abort flag
             bAbort = false;
