@@ -179,7 +179,7 @@ namespace WDMSample
                     // NumCards. CardData holds MAX_CARDS (10) entries, so this relies on
                     // GetNumCards returning at most 10.
                     CardData[CardNum].IsWDG = false;
-                    Status = AIOWDM.QueryCardInfo((Int32)CardNum, out DeviceID, out Address, out Length, out cardName);
+                    Status = AIOWDM.QueryCardInfo(CardNum, out DeviceID, out Address, out Length, out cardName);
                     switch (DeviceID)
                     {
                         // add and increment per device ID
@@ -252,7 +252,7 @@ namespace WDMSample
                             // Watchdog cards leave PPIs at 0, so they get the watchdog text below
                             // and the COS group stays disabled for them.
                             CardData[CardNum].IsWDG = true;
-                            AIOWDM.WDGInit((Int32)CardNum);
+                            AIOWDM.WDGInit(CardNum);
                             CardData[CardNum].Base = Address;
                             CardData[CardNum].IsValid = true;
                             CardData[CardNum].DeviceID = DeviceID;
@@ -266,9 +266,9 @@ namespace WDMSample
                             CardData[CardNum].Base = Address;
                             CardData[CardNum].IsValid = true;
                             CardData[CardNum].DeviceID = DeviceID;
-                            AIOWDM.RelOutPortB((Int32)CardNum, (Int32)2, 0);
-                            AIOWDM.RelOutPortB((Int32)CardNum, (Int32)1, 0);
-                            AIOWDM.RelInPortB((Int32)CardNum, (Int32)2);
+                            AIOWDM.RelOutPortB(CardNum, 2, 0);
+                            AIOWDM.RelOutPortB(CardNum, 1, 0);
+                            AIOWDM.RelInPortB(CardNum, 2);
                             foundCardFlag = true;
                             break;
                         default: /* could not identify */
@@ -375,7 +375,7 @@ namespace WDMSample
                 // display text
                 labelCOS.Text = temp;
                 // read back port C to enable IRQ
-                AIOWDM.RelOutPortB((Int32)CardNum, Offset + 11, 0);
+                AIOWDM.RelOutPortB(CardNum, Offset + 11, 0);
             }
 
             UpdateGUIFeatures();
@@ -416,7 +416,7 @@ namespace WDMSample
                 if (!GenericOnlyFlag)
                 {
                     // GenericOnlyFlag picks the driver call per pass as well.
-                    Status = AIOWDM.COSWaitForIRQ((Int32)Card, CardData[Card].PPIs, data);
+                    Status = AIOWDM.COSWaitForIRQ(Card, CardData[Card].PPIs, data);
                     // Update and internal data structure
                     // each port has 6 bits of data read as Byte array of 12 entries 
                     // skip the 2 pad bits
@@ -434,7 +434,7 @@ namespace WDMSample
                     }
                 }
                 else // Generic IRQ
-                    Status = AIOWDM.WaitForIRQ((Int32)Card);
+                    Status = AIOWDM.WaitForIRQ(Card);
                 // success
                 if (Status != 0)
                 {
@@ -550,7 +550,7 @@ namespace WDMSample
             // Write to port C address to enable pin change detection
             // Expected results are undefined until a successful 
             // read/write of port C is performed
-            AIOWDM.RelOutPortB((Int32)CardNum, Offset + 11, 0);
+            AIOWDM.RelOutPortB(CardNum, Offset + 11, 0);
             // This must be set before the thread starts, because the first loop pass reads it.
             GenericOnlyFlag = true;
             // start abort flag
@@ -558,7 +558,7 @@ namespace WDMSample
 
             // Start thread
             myThread = new Thread(new ThreadStart(MyThreadProc));
-            myThread.Name = String.Format("Thread{0}", (Int32)1);
+            myThread.Name = String.Format("Thread{0}", 1);
             myThread.Start(); // Start the thread
 
             textBoxMessage.Text = "Detecting generic IRQs; generate IRQs to see this sample count them. Press 'Abort IRQ Detect' to cancel when done.\r\n";
@@ -569,7 +569,7 @@ namespace WDMSample
             // Write to port C address to enable pin change detection
             // Expected results are undefined until a successful 
             // read/write of port C is performed
-            AIOWDM.RelOutPortB((Int32)CardNum, Offset + 11, 0);
+            AIOWDM.RelOutPortB(CardNum, Offset + 11, 0);
             // This must be set before the thread starts, because the first loop pass reads it.
             GenericOnlyFlag = false;
 
@@ -578,7 +578,7 @@ namespace WDMSample
 
             // Start thread
             myThread = new Thread(new ThreadStart(MyThreadProc));
-            myThread.Name = String.Format("Thread{0}", (Int32)1);
+            myThread.Name = String.Format("Thread{0}", 1);
             myThread.Start(); // Start the thread
 
             textBoxMessage.Text = "Detecting COS IRQs; change the input data to see the COS data update. Press 'Abort IRQ Detect' to cancel when done.\r\n";
@@ -684,15 +684,15 @@ namespace WDMSample
             if (checkBoxDisableWDGTimer.Checked == true)
                 dw = dw + 1;
 
-            AIOWDM.WDGHandleIRQ((Int32)CardNum, dw);
+            AIOWDM.WDGHandleIRQ(CardNum, dw);
         }
 
         private void btnTestWDGTiming_Click(object sender, EventArgs e)
         {
-            AIOWDM.WDGSetTimeout((Int32)CardNum, 2000, 2.08333);
+            AIOWDM.WDGSetTimeout(CardNum, 2000, 2.08333);
             // 1000.0 / 1000.0 evaluates to 1.0.
-            AIOWDM.WDGSetResetDuration((Int32)CardNum, 1000.0 / 1000.0, 2.08333);
-            AIOWDM.WDGStart((Int32)CardNum);
+            AIOWDM.WDGSetResetDuration(CardNum, 1000.0 / 1000.0, 2.08333);
+            AIOWDM.WDGStart(CardNum);
 
             textBoxMessage.Text += "Watchdog timing started...\r\n";
             Int32 posn = textBoxMessage.TextLength;
@@ -721,7 +721,7 @@ namespace WDMSample
             // pets three times, then switches to waiting for the timeout
 
             // Read the DIO(8) pin to tell if something weird (like powering down) has happened
-            if ((AIOWDM.RelInPortB((Int32)CardNum, Offset + 4) & 1) == 0)
+            if ((AIOWDM.RelInPortB(CardNum, Offset + 4) & 1) == 0)
             {
                 textBoxMessage.Text += "Watchdog timed out early!\r\n";
                 Int32 posn = textBoxMessage.TextLength;
@@ -748,7 +748,7 @@ namespace WDMSample
                 }
                 else //Pet it
                 {
-                    AIOWDM.WDGPet((Int32)CardNum);
+                    AIOWDM.WDGPet(CardNum);
                     textBoxMessage.Text += "Petting watchdog, pet " + CardData[CardNum].WDGPets.ToString() + " of 3..." + System.Environment.NewLine;
                     Int32 posn = textBoxMessage.TextLength;
                     textBoxMessage.Select(posn, (textBoxMessage.TextLength - 1));
@@ -761,7 +761,7 @@ namespace WDMSample
         {
             // This checks the same bit as the pet phase. A 0 now is reported as the timeout and
             // stops the timer; otherwise polling goes on.
-            if ((AIOWDM.RelInPortB((Int32)CardNum, Offset + 4) & 1) == 0)
+            if ((AIOWDM.RelInPortB(CardNum, Offset + 4) & 1) == 0)
             {
                 textBoxMessage.Text += "Watchdog timed out.\r\n";
                 Int32 posn = textBoxMessage.TextLength;
