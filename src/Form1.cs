@@ -516,9 +516,8 @@ namespace WDMSample
         public void ReceiveGenIRQ(Int32 CardNum)
         {
             CardData[CardNum].IRQCount++;
-            Int32 counter = (Int32)CardData[CardNum].IRQCount;
             // updates label text
-            String temp = String.Format("{0,3:D}", counter);
+            String temp = String.Format("{0,3:D}", CardData[CardNum].IRQCount);
             this.labelGeneric.Invoke(new UpdateTextCallback(this.UpdateGenericText), new object[] { temp });
         }
 
@@ -586,8 +585,7 @@ namespace WDMSample
 
         private void btnAbort_Click(object sender, EventArgs e)
         {
-            UInt32 error = 0;
-            error = AIOWDM.AbortRequest(CardNum);
+            UInt32 error = AIOWDM.AbortRequest(CardNum);
             if (error != 0)
                 textBoxMessage.Text = "Aborting IRQ detection...\r\n";
             else
@@ -608,13 +606,12 @@ namespace WDMSample
 
             //Set flags
             bAbort = true;
-            UInt32 error = 0;
 
             // This aborts pending waits on all MAX_CARDS indexes so a blocked worker thread
             // returns. bAbort was set first, so that return is not reported as an error.
             for (Int32 i = 0; i < MAX_CARDS; i++)
             {
-                error = AIOWDM.AbortRequest(i);
+                AIOWDM.AbortRequest(i);
             }
 
             mut.ReleaseMutex();
