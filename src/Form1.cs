@@ -60,7 +60,7 @@ namespace WDMSample
         // Card struct
         public class TCardData
         {
-            public Int32 mi;
+            public Int32 SizeCOS;
             public Boolean IsValid;
             public Boolean IsSelected;
             public UInt32 DeviceID;
@@ -73,7 +73,7 @@ namespace WDMSample
             public UInt32 WDGPets;
             public TCardData(Int32 sizeCOS)
             {
-                mi = sizeCOS;
+                SizeCOS = sizeCOS;
                 IsValid = false;
                 IsSelected = false;
                 DeviceID = 0;
